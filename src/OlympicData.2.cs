@@ -6,13 +6,6 @@ using LitJson;
 [System.Serializable]
 public partial class OlympicData
 {
-	public uint dataVersion;
-	//list of countries
-	public List<CountryMedals> countryMedals = new List<CountryMedals>();
-	//key for lookup is eventID
-	public Dictionary<int, OlympicEvent> olympicEvents = new Dictionary<int, OlympicEvent>();
-	public List<OlympicEvent> olympicEventOrder = new List<OlympicEvent>(); 
-    
 	public OlympicData ()
 	{
 		

@@ -66,17 +66,17 @@ public partial class OlympicData {
    /// position equals countryId, which lets mountMedalTable index the list directly by a result's
    /// country id.
    /// </summary>
-   public List<CountryMedals> countryMedals;
+   public List<CountryMedals> countryMedals = new List<CountryMedals>();
    /// <summary>
    /// Keyed by eventId. It holds the same event objects as olympicEventOrder, so a result attached
    /// through the dictionary is also visible through the list.
    /// </summary>
-   public Dictionary<int,OlympicEvent> olympicEvents;
+   public Dictionary<int,OlympicEvent> olympicEvents = new Dictionary<int, OlympicEvent>();
    /// <summary>
    /// Display order, which sortEvents rearranges with EventDateComparer. addOlyEvent appends here
    /// without checking for duplicates.
    /// </summary>
-   public List<OlympicEvent> olympicEventOrder;
+   public List<OlympicEvent> olympicEventOrder = new List<OlympicEvent>();
 
     public void sortEvents() {
         olympicEventOrder.Sort(new EventDateComparer());
