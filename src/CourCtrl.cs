@@ -20,7 +20,7 @@ public class CourCtrl : MonoBehaviour {
 	public System.Collections.IEnumerator serverUpdate () {
 		yield return new WaitForSeconds (0.1f);
 
-		UnityWebRequest www = UnityWebRequest.Get ("http://203.0.113.10/sports/result.txt");
+		UnityWebRequest www = UnityWebRequest.Get ("http://" + ServerConfig.address + "/sports/result.txt");
 		yield return www.Send ();
 
 		if (www.isError) {

@@ -72,6 +72,10 @@ public class EventManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		olympicData = OlympicData.loadData ();
+		netClient2 = new Network ();
+		netClient2.initialize (olympicData, this);
+
 		if (findScreenObjects () != 0) {
 			return;
 		}
@@ -82,7 +86,7 @@ public class EventManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-
+		netClient2.updateTimer ();
 	}
 
 	public static GameObject findByTransform(GameObject obj, string name) {

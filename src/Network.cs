@@ -328,12 +328,13 @@ public class Network
         try
         {
             Debug.Log("Reconectando");
-            sock.Connect("203.0.113.10", 5556);
+            sock.Connect(ServerConfig.address, 5556);
             stream = null;
         }
         catch (System.Exception)
         {
             Debug.Log("Fail to connect");
+            sock = null;
             return false;
         }
         return checkStream();

@@ -265,7 +265,7 @@ public class OlyMedals : MonoBehaviour
                 continue;
             if (!oe.result.realized)
                 continue;
-            if (oe.resultType == ResultType.NONE)
+            if (oe.resultType == ResultType.NO_MEDAL)
                 continue;
             if (oe.resultType == ResultType.BRONZE)
             {
@@ -274,7 +274,7 @@ public class OlyMedals : MonoBehaviour
             }
             else if (oe.resultType == ResultType.LOSER_BRONZE)
             {
-                if (oe.result.firstWinnerCountry == cid)
+                if (oe.result.secondWinnerCountry == cid)
                     addMedal(oe, 2, oe.result.secondWinnerName);
             }
             else
