@@ -334,7 +334,6 @@ public class Network
         catch (System.Exception)
         {
             Debug.Log("Fail to connect");
-            sock = null;
             return false;
         }
         return checkStream();
