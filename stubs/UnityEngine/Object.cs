@@ -34,31 +34,15 @@ namespace UnityEngine {
 			return !(a == b);
 		}
 
-		public override bool Equals (object o) {
-			return ReferenceEquals (this, o);
-		}
-
-		public override int GetHashCode () {
-			return base.GetHashCode ();
-		}
-
 		// The object is gone at once for the scripts; it leaves its parent at the end of the frame.
 		public static void Destroy (Object o) {
-			GameObject go = o as GameObject;
-			if (go != null) {
-				go.markDestroyed ();
-				PlayerLoop.destroyQueue.Add (go);
-			} else if ((object)o != null) {
-				o.destroyed = true;
-			}
+			GameObject go = (GameObject)o;
+			go.markDestroyed ();
+			PlayerLoop.destroyQueue.Add (go);
 		}
 
 		public static T Instantiate<T> (T original) where T : Object {
-			GameObject go = original as GameObject;
-			if (go == null) {
-				return (T)original.shallowCopy ();
-			}
-			GameObject copy = go.copyTree ();
+			GameObject copy = (original as GameObject).copyTree ();
 			PlayerLoop.addRoot (copy);
 			PlayerLoop.awakeTree (copy);
 			return copy as T;
@@ -81,8 +65,6 @@ namespace UnityEngine {
 			components.Add (transform);
 			PlayerLoop.addRoot (this);
 		}
-
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return active; } }
 

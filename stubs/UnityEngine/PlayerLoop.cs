@@ -50,7 +50,6 @@ namespace UnityEngine {
 			routines.Clear ();
 			loaded = false;
 			quit = false;
-			Time.time = 0;
 			Time.frameCount = 0;
 		}
 
@@ -75,7 +74,6 @@ namespace UnityEngine {
 
 		public static void Frame (float deltaTime) {
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
 			Time.frameCount++;
 
 			List<Component> live = new List<Component> ();
@@ -184,7 +182,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime;
-		public static float time;
 		public static int frameCount;
 	}
 
