@@ -83,9 +83,6 @@ namespace UnityEngine {
 			T c = new T ();
 			c.gameObject = this;
 			components.Add (c);
-			if (PlayerLoop.loaded && activeInHierarchy) {
-				PlayerLoop.awake (c);
-			}
 			return c;
 		}
 
