@@ -97,6 +97,7 @@ public class Network
                 pos += n;
             else if (n < 0)
             {
+                sock.Close();
                 sock = null;
                 return -1;
             }
@@ -113,11 +114,20 @@ public class Network
         size += 8;
         do
         {
-            n = stream.Read(buffer, pos, (int)(size - pos));
+            try
+            {
+                n = stream.Read(buffer, pos, (int)(size - pos));
+            } catch (System.Exception) {
+                n = -1;
+            }
             if (n > 0)
                 pos += n;
             else
+            {
+                sock.Close();
+                sock = null;
                 return -3;
+            }
         } while (pos < size);
         return size;
     }
@@ -130,6 +140,7 @@ public class Network
         }
         catch (System.Exception)
         {
+            sock.Close();
             sock = null;
             return -1;
         }
@@ -275,12 +286,12 @@ public class Network
             writeUInt16(offsetEvent);
             len = SendMessage();
             if (len < 0)
-                break;
+                return;
             len = waitAnswer(ref type);
             if (len < 4 + 4 + 2 + 2)
             {
                 Debug.Log("waitAnswer " + len);
-                break;
+                return;
             }
             firstId = readUInt16(4 + 4);
             num = readUInt16(4 + 4 + 2);

@@ -101,13 +101,19 @@ public class OlympicsTests {
 		Assert.Equal (new[] { 50, 145, 185 }, saved.countryMedals.Take (3).Select (m => m.countryId).OrderBy (c => c));
 	}
 
-	[Fact]
-	public void aReplyWithAWrongSignIsRefused () {
+	// A fresh data folder, and a server of the test's own on the results port.
+	static TcpListener fakeServer () {
 		App.newDataFolder ();
 		ServerConfig.address = "127.0.0.1";
-		OlympicData d = OlympicData.loadData ();
 		TcpListener fake = new TcpListener (IPAddress.Loopback, 5556);
 		fake.Start ();
+		return fake;
+	}
+
+	[Fact]
+	public void aReplyWithAWrongSignIsRefused () {
+		TcpListener fake = fakeServer ();
+		OlympicData d = OlympicData.loadData ();
 		Network net = new Network ();
 		int requests = 0;
 		try {
@@ -135,5 +141,61 @@ public class OlympicsTests {
 		net.updateTimer ();
 		Assert.Equal (1, requests);
 		Assert.Equal (0u, d.dataVersion);
+	}
+
+	// A reply of the given type: the sign, the type, the body's size, then the body.
+	static byte[] reply (byte type, params byte[] body) {
+		return new byte[] { 0xcc, 0xff, 0xaa, 0xff, type, 0, (byte)body.Length, 0 }.Concat (body).ToArray ();
+	}
+
+	// Reads the client's next request and writes the answer.
+	static void answer (TcpClient c, byte[] message) {
+		byte[] head = new byte[10];
+		NetworkStream stream = c.GetStream ();
+		stream.ReadExactly (head, 0, 8);
+		stream.ReadExactly (head, 8, head [6]);
+		stream.Write (message, 0, message.Length);
+	}
+
+	[Fact]
+	public void aFetchCutShortSavesNothingAndTheNextCheckFetchesAgain () {
+		TcpListener fake = fakeServer ();
+		OlympicData d = OlympicData.loadData ();
+		Network net = new Network ();
+		byte[] check = reply (2, 7, 0, 0, 0);
+		// Event 585 at 15:00 of day 7, won by Long; 0x80 in the count's high byte when nothing follows.
+		byte[] record = { 0x84, 3, 7, 1, 145, 50, 185, 14, 4, (byte)'L', (byte)'o', (byte)'n', (byte)'g', 0, 0, 0 };
+		byte[] more = reply (3, new byte[] { 0x49, 2, 1, 0 }.Concat (record).ToArray ());
+		byte[] last = reply (3, new byte[] { 0x49, 2, 1, 0x80 }.Concat (record).ToArray ());
+		try {
+			net.initialize (d, null);
+			using (TcpClient c = fake.AcceptTcpClient ()) {
+				answer (c, check);
+				answer (c, more);
+				// The next reply breaks off after its first bytes, and the connection is reset.
+				answer (c, last.Take (12).ToArray ());
+				Thread.Sleep (300);
+				c.Client.LingerState = new LingerOption (true, 0);
+				c.Client.Close ();
+			}
+			Thread.Sleep (300);
+			net.updateTimer ();
+			Assert.Equal (0u, d.dataVersion);
+
+			Time.deltaTime = 61;
+			net.updateTimer ();
+			Time.deltaTime = 0;
+			System.Threading.Tasks.Task<TcpClient> again = fake.AcceptTcpClientAsync ();
+			Assert.True (again.Wait (5000));
+			using (TcpClient c = again.Result) {
+				answer (c, check);
+				answer (c, last);
+				Thread.Sleep (300);
+			}
+		} finally {
+			fake.Stop ();
+		}
+		net.updateTimer ();
+		Assert.Equal (7u, d.dataVersion);
 	}
 }
