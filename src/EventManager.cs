@@ -89,6 +89,10 @@ public class EventManager : MonoBehaviour {
 		netClient2.updateTimer ();
 	}
 
+	void OnDestroy () {
+		netClient2.stop ();
+	}
+
 	public static GameObject findByTransform(GameObject obj, string name) {
 		Transform trans = obj.transform.Find (name);
 		if (trans != null) {

@@ -39,6 +39,11 @@ public class Network
         return 0;
     }
 
+    public void stop()
+    {
+        running = false;
+    }
+
     //--------------------------
 
     private void writeUInt32(uint value)

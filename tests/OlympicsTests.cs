@@ -79,7 +79,7 @@ public class OlympicsTests {
 	}
 
 	[Fact]
-	public void aSyncWithTheServerUpdatesResultsTableOrderAndSaveAndMarksTheScreens () {
+	public void aSyncWithTheServerUpdatesResultsTableOrderAndSaveMarksTheScreensAndEndsWithTheScene () {
 		App.start ();
 		string s = App.press ("olympics", "schedule", "sports");
 		App.press ("click " + item (s, "Levantamento de Peso"));
@@ -99,6 +99,10 @@ public class OlympicsTests {
 		Assert.Equal ("Om Yun-chol", saved.olympicEvents [585].result.secondWinnerName);
 		Assert.Equal (585, saved.olympicEventOrder [0].eventId);
 		Assert.Equal (new[] { 50, 145, 185 }, saved.countryMedals.Take (3).Select (m => m.countryId).OrderBy (c => c));
+
+		Thread updates = App.field<Thread> (App.field<Network> (Scene.manager, "netClient2"), "thread");
+		PlayerLoop.Reset ();
+		Assert.True (updates.Join (3000));
 	}
 
 	// A fresh data folder, and a server of the test's own on the results port.

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the engine's player loop, which the engine owns: Awake when the scene is loaded or
  * an object first becomes active, Start once before a component's first Update, Update on active
- * components each frame, then the coroutines. A callback that throws is logged and the loop goes on.
+ * components each frame, then the coroutines; OnDestroy when the scene unloads. A callback that
+ * throws is logged and the loop goes on.
  */
 using System;
 using System.Collections;
@@ -43,8 +44,12 @@ namespace UnityEngine {
 			}
 		}
 
-		// Empties the scene, so that another one can be made and loaded.
+		// Unloads the scene, with OnDestroy for every component that woke, so that another one can
+		// be made and loaded.
 		public static void Reset () {
+			foreach (GameObject go in roots.ToArray ()) {
+				destroyTree (go);
+			}
 			roots.Clear ();
 			destroyQueue.Clear ();
 			routines.Clear ();
@@ -62,6 +67,17 @@ namespace UnityEngine {
 			}
 			foreach (Transform t in go.transform.children.ToArray ()) {
 				awakeTree (t.gameObject);
+			}
+		}
+
+		static void destroyTree (GameObject go) {
+			foreach (Component c in go.components.ToArray ()) {
+				if (c.awoken) {
+					call (c, "OnDestroy");
+				}
+			}
+			foreach (Transform t in go.transform.children.ToArray ()) {
+				destroyTree (t.gameObject);
 			}
 		}
 
