@@ -39,7 +39,7 @@ public class OlympicDataTests {
 	}
 
 	[Fact]
-	public void aSaveFileWithAnotherTypeAtACheckedIdOrUnreadableIsRebuilt () {
+	public void aSaveFileWithAnotherTypeAtACheckedIdWithoutOneOrUnreadableIsRebuilt () {
 		string dir = App.newDataFolder ();
 		OlympicData d = OlympicData.loadData ();
 		d.olympicEvents [1308].resultType = ResultType.BRONZE;
@@ -51,6 +51,11 @@ public class OlympicDataTests {
 
 		File.WriteAllText (Path.Combine (dir, "wsport.dat"), "not a save file");
 		Assert.Equal (ResultType.GOLD_SILVER, OlympicData.loadData ().olympicEvents [1308].resultType);
+
+		d.olympicEvents [1308].resultType = ResultType.GOLD_SILVER;
+		d.olympicEvents.Remove (1103);
+		d.saveData ();
+		Assert.Equal (ResultType.BRONZE, OlympicData.loadData ().olympicEvents [1103].resultType);
 	}
 
 	[Fact]
