@@ -292,13 +292,13 @@ public class OlySchedule : MonoBehaviour {
 	public int createItemsDay(OlympicData oData, int day) {
 		int evkey;
 		int lastY;
+		olympicData = oData;
 		if (day < 0) {
 			day = getDayNow ();
 		}
 		if(day < 0) {
 			day = 3;
 		}
-		olympicData = oData;
 		setTransmition ("Clique no evento para ver onde será transmitido.");
 
 		listHeight = 0;
