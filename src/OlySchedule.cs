@@ -396,7 +396,7 @@ public class OlySchedule : MonoBehaviour {
 			onDateSelectClick(0);
 			return -1;
 		}
-		if (day >= 21) {
+		if (day > 21) {
 			return -1;
 		}
 		if(day < 3) {
@@ -419,7 +419,7 @@ public class OlySchedule : MonoBehaviour {
 			onDateSelectClick(0);
 			return;
 		}
-		if (day >= 21) {
+		if (day > 21) {
 			return;
 		}
 		if (day < 3) {
