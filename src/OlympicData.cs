@@ -85,7 +85,7 @@ public class SortComparer : IComparer<CountryMedals>
 		if(a.countryId < b.countryId) {
 			return -1;
 		}		
-		return 1;
+		return a.countryId == b.countryId ? 0 : 1;
 	}
 }
 
@@ -97,7 +97,7 @@ public class EventDateComparer : IComparer<OlympicEvent>
 			if(a.eventId > b.eventId) {
 				return -1;
 			}			
-			return 1;			
+			return a.eventId == b.eventId ? 0 : 1;
 		}
 		if (a.result == null || b.result == null) {
 			if(a.result != null) {
@@ -120,6 +120,6 @@ public class EventDateComparer : IComparer<OlympicEvent>
 		if(a.eventId > b.eventId) {
 			return -1;
 		}
-		return 1;
+		return a.eventId == b.eventId ? 0 : 1;
 	}
 }
