@@ -29,6 +29,7 @@ public class CourCtrl : MonoBehaviour {
 		else {
 			footMundial.parseText (www.downloadHandler.text);
 		}
+		www.Dispose ();
 
 		yield return new WaitForSeconds (60f);
 

@@ -29,6 +29,11 @@ namespace UnityEngine.Networking {
 			return new AsyncOperation (downloadHandler.task);
 		}
 
+		// Lets go of the download; the HTTP client is shared.
+		public void Dispose () {
+			downloadHandler = null;
+		}
+
 		public bool isError { get { return downloadHandler.task == null || downloadHandler.task.IsFaulted || downloadHandler.task.IsCanceled; } }
 	}
 }
