@@ -355,6 +355,9 @@ public class EventManager : MonoBehaviour {
 	{
 		string adUnitId = "ca-app-pub-0000000000000000/1111111111";
 
+		if (interstitial != null) {
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the interstitial with the request.

@@ -69,5 +69,9 @@ namespace GoogleMobileAds.Api {
 		public void Show () {
 			Debug.Log ("Ad: interstitial " + adUnitId + " shown");
 		}
+
+		public void Destroy () {
+			Debug.Log ("Ad: interstitial " + adUnitId + " destroyed");
+		}
 	}
 }
