@@ -374,10 +374,10 @@ public partial class OlympicData {
 				}
 			}
 		}
-		} catch (KeyNotFoundException) {
-			new_data = null;
-			Debug.Log ("RECRIANDO ARQUIVO");
-		}
+        } catch (KeyNotFoundException) {
+            new_data = null;
+            Debug.Log ("RECRIANDO ARQUIVO");
+        }
 
 		if (new_data != null) {
             Debug.Log("dataVersion " + new_data.dataVersion);
