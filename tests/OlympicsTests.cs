@@ -189,9 +189,8 @@ public class OlympicsTests {
 			Time.deltaTime = 61;
 			net.updateTimer ();
 			Time.deltaTime = 0;
-			System.Threading.Tasks.Task<TcpClient> again = fake.AcceptTcpClientAsync ();
-			Assert.True (again.Wait (5000));
-			using (TcpClient c = again.Result) {
+			Assert.True (SpinWait.SpinUntil (fake.Pending, 5000));
+			using (TcpClient c = fake.AcceptTcpClient ()) {
 				answer (c, check);
 				answer (c, last);
 				Thread.Sleep (300);
