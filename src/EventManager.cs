@@ -62,7 +62,7 @@ public class EventManager : MonoBehaviour {
 	private FootMundial footMundial2014;
 	private FootMundial footMundial2018;
 
-	private Network netClient2;
+	private Network netClient;
 
 	private Text screenTitle;
 	private OlympicData olympicData = new OlympicData();
@@ -73,8 +73,8 @@ public class EventManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		olympicData = OlympicData.loadData ();
-		netClient2 = new Network ();
-		netClient2.initialize (olympicData, this);
+		netClient = new Network ();
+		netClient.initialize (olympicData, this);
 
 		if (findScreenObjects () != 0) {
 			return;
@@ -86,11 +86,11 @@ public class EventManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		netClient2.updateTimer ();
+		netClient.updateTimer ();
 	}
 
 	void OnDestroy () {
-		netClient2.stop ();
+		netClient.stop ();
 	}
 
 	public static GameObject findByTransform(GameObject obj, string name) {

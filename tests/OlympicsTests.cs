@@ -100,7 +100,7 @@ public class OlympicsTests {
 		Assert.Equal (585, saved.olympicEventOrder [0].eventId);
 		Assert.Equal (new[] { 50, 145, 185 }, saved.countryMedals.Take (3).Select (m => m.countryId).OrderBy (c => c));
 
-		Thread updates = App.field<Thread> (App.field<Network> (Scene.manager, "netClient2"), "thread");
+		Thread updates = App.field<Thread> (App.field<Network> (Scene.manager, "netClient"), "thread");
 		PlayerLoop.Reset ();
 		Assert.True (updates.Join (3000));
 	}
