@@ -55,7 +55,7 @@ public class OlySchedule : MonoBehaviour {
 
 	//***********************************************************************************************************
 
-	private static string weedDay(int day) {
+	private static string weekDay(int day) {
 		if (day >= 3 && day <= 21) {
 			day -= 3;
 			switch (day % 7) {
@@ -130,7 +130,7 @@ public class OlySchedule : MonoBehaviour {
 				}
 				break;
 			case "Text":
-				t.text = day + " de Ago: " + weedDay(day) ;
+				t.text = day + " de Ago: " + weekDay(day) ;
 				break;
 			case "Sport":
 				if (oe.resultType == ResultType.THREE_MEDALS || OlympicNames.isSportNoMedalNoVS(oe.sportType)) {
@@ -200,7 +200,7 @@ public class OlySchedule : MonoBehaviour {
 
 	//***********************************************************************************************************
 
-	public static int createOpenning(GameObject father, bool openning) {
+	public static int createOpening(GameObject father, bool opening) {
 		GameObject newScheduleItem;
 		int lastY = 0;
 		
@@ -214,7 +214,7 @@ public class OlySchedule : MonoBehaviour {
 				t.text = "20:00";
 				break;
 			case "Sport":
-				if(openning) {
+				if(opening) {
 					t.text = "Cerimonia de Abertura dos Jogos Olímpicos 2016";
 				} else {
 					t.text = "Cerimonia de Encerramento";
@@ -331,10 +331,10 @@ public class OlySchedule : MonoBehaviour {
 		}
 		
 		if(day == 5) {
-			lastY = createOpenning(scheduleList, true);
+			lastY = createOpening(scheduleList, true);
 			listHeight += lastY;
 		} else if(day == 21) {
-			lastY = createOpenning(scheduleList, false);
+			lastY = createOpening(scheduleList, false);
 			listHeight += lastY;
 		}
 		
