@@ -9,7 +9,7 @@ public class OlySports : MonoBehaviour {
 	private int resetScroll = 0;
 	public int currentSport = -1;
 	private Sprite[] sportIcons = null;
-	private int[] iconRepos = {
+	private int[] iconIndex = {
 		6, 10, 8, 0, 13, 12, 20, 22, 17, 27, 3, 7, 19, 30, 
 		21, 25, 25, 34, 5, 15, 26, 2, 29, 32, 1, 11, 4, 18, 
 		33, 16, 31, 24, 28, 14, 0, 0, 0
@@ -117,7 +117,7 @@ public class OlySports : MonoBehaviour {
 				theText.fontSize = 22;
 			}
 			if (theImage != null) {
-				theImage.sprite = sportIcons[iconRepos[sportCount]];
+				theImage.sprite = sportIcons[iconIndex[sportCount]];
 			}
 			if(sportItem != null) {
 				sportItem.sportId = sportCount;
@@ -153,7 +153,7 @@ public class OlySports : MonoBehaviour {
 			image = icon.gameObject.GetComponent<Image> ();
 		}
 		if (image != null) {
-			image.sprite = sportIcons [iconRepos [sportId]];	
+			image.sprite = sportIcons [iconIndex [sportId]];	
 		}
 		foreach (Text t in theText) {
 			switch(t.name) {
