@@ -64,8 +64,7 @@ public class Network
 
     private uint readUInt32(int pos)
     {
-        uint ret = 0;
-        ret = buffer[pos + 3];
+        uint ret = buffer[pos + 3];
         ret <<= 8;
         ret |= buffer[pos + 2];
         ret <<= 8;
@@ -77,10 +76,9 @@ public class Network
 
     private ushort readUInt16(int pos)
     {
-        ushort ret = 0;
-        ret = buffer[pos + 1];
+        ushort ret = buffer[pos + 1];
         ret <<= 8;
-        ret |= buffer[pos + 0];
+        ret |= buffer[pos];
         return ret;
     }
 
@@ -92,7 +90,7 @@ public class Network
         {
             try
             {
-                n = stream.Read(buffer, pos, (int)(8 - pos));
+                n = stream.Read(buffer, pos, 8 - pos);
                 if (n == 0)
                     n = -1;
             } catch (System.Exception) {
@@ -121,7 +119,7 @@ public class Network
         {
             try
             {
-                n = stream.Read(buffer, pos, (int)(size - pos));
+                n = stream.Read(buffer, pos, size - pos);
             } catch (System.Exception) {
                 n = -1;
             }
@@ -141,7 +139,7 @@ public class Network
     {
         try
         {
-            stream.Write(buffer, 0, (int)bufferPos);
+            stream.Write(buffer, 0, bufferPos);
         }
         catch (System.Exception)
         {
@@ -207,7 +205,7 @@ public class Network
                 Debug.Log("string size esquisito size " + strSize + " offset " + offset);
                 return string.Empty;
             }
-            ret = Encoding.UTF8.GetString(buffer, offset + 1, (int)strSize);
+            ret = Encoding.UTF8.GetString(buffer, offset + 1, strSize);
         }
         offset += strSize + 1;
         return ret;
@@ -280,7 +278,7 @@ public class Network
         int len;
         ushort num, firstId;
         bool ready = false;
-        int totalEvents, pos, offset;
+        int pos, offset;
         int loopCount = 0;
         do
         {
@@ -307,11 +305,10 @@ public class Network
                 Debug.Log("Count esquisito " + num);
                 break;
             }
-            totalEvents = num;
             offset = 4 + 4 + 2 + 2;
             for (pos = 0; pos < num; pos++)
                 readResult(firstId, pos, ref offset);
-            offsetEvent = firstId + (uint)totalEvents;
+            offsetEvent = (uint)(firstId + num);
 
             loopCount++;
             if (loopCount > 100)
