@@ -12,26 +12,26 @@ public class MatchInfo {
 }
 
 public class ScreenPointItem {
-	public UnityEngine.UI.Text name;
-	public UnityEngine.UI.Text matchs;
-	public UnityEngine.UI.Text win;
-	public UnityEngine.UI.Text lose;
-	public UnityEngine.UI.Text draw;
-	public UnityEngine.UI.Text goalDif;
-	public UnityEngine.UI.Text points;
+	public Text name;
+	public Text matchs;
+	public Text win;
+	public Text lose;
+	public Text draw;
+	public Text goalDif;
+	public Text points;
 
 	public ScreenPointItem () {
 	}
 }
 
 public class ScreenMatchItem {
-	public UnityEngine.UI.Text country1;
-	public UnityEngine.UI.Text country2;
-	public UnityEngine.UI.InputField goal1;
-	public UnityEngine.UI.InputField goal2;
-	public UnityEngine.UI.Text date;
-	public UnityEngine.UI.Text arena;
-	public UnityEngine.UI.Text city;
+	public Text country1;
+	public Text country2;
+	public InputField goal1;
+	public InputField goal2;
+	public Text date;
+	public Text arena;
+	public Text city;
 
 	public ScreenMatchItem () {
 	}
