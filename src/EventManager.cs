@@ -137,12 +137,12 @@ public class EventManager : MonoBehaviour {
 		}
 
 		screenOlySports = findByTransform (screenOlympics, "OlySports");
-		if (screenOlyMedal == null) {
+		if (screenOlySports == null) {
 			return -1;
 		}
 
 		screenOlySchedule = findByTransform (screenOlympics, "OlySchedule");
-		if (screenOlyMedal == null) {
+		if (screenOlySchedule == null) {
 			return -1;
 		}
 
@@ -157,7 +157,7 @@ public class EventManager : MonoBehaviour {
 		}
 
 		olySports = screenOlySports.GetComponent<OlySports> ();
-		if (!olySchedule) {
+		if (!olySports) {
 			return -1;
 		}
 
