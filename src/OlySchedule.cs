@@ -151,13 +151,9 @@ public class OlySchedule : MonoBehaviour {
 						t.text = " vs ";
 					}
 					else {
-						if(oe.result != null) {
-							t.text = oe.result.firstWinnerName;
-						}
+						t.text = oe.result.firstWinnerName;
 						t.text += " vs ";
-						if(oe.result != null) {
-							t.text += oe.result.secondWinnerName;
-						}
+						t.text += oe.result.secondWinnerName;
 					}
 				}
 				break;
