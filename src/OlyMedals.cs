@@ -133,8 +133,7 @@ public class OlyMedals : MonoBehaviour
             else
                 sums++;
             GameObject go = GameObject.Instantiate(countryItemPrefab);
-            MedalItem mi;
-            mi = go.GetComponent<MedalItem>();
+            MedalItem mi = go.GetComponent<MedalItem>();
             if (mi != null)
                 mi.countryId = cm.countryId;
             configItem(go, total, OlympicNames.getCountry(cm.countryId), cm.gold, cm.silver, cm.bronze);
