@@ -881,13 +881,11 @@ public class FootMundial : MonoBehaviour {
 	public void updateMatchData () {
 		int i;
 
-		CupGroup g = new CupGroup();
-
 		setTitle ("GROUP " + (char)(65 + groupId) + "|GRUPO " + (char)(65 + groupId));
 
 		Debug.Log ("Grouo ID: " + groupId);
 
-		g = cupData.groupList[ groupId ];
+		CupGroup g = cupData.groupList[ groupId ];
 
 		for ( i = 0; i < g.matchList.Length; i++ ) {
 			CupMatch cm = cupData.matchList[ g.matchList[i] ];
