@@ -1144,7 +1144,7 @@ public class FootMundial : MonoBehaviour {
 		for ( int i = 0; i < count; i++ ) {
 			int Idx = (midFirst + i);
 			CupMatch cm = cupData.matchList [Idx];
-			bool crtPlace;
+			bool crtSimulate;
 			int g1;
 			int g2;
 
@@ -1152,7 +1152,7 @@ public class FootMundial : MonoBehaviour {
 				continue;
 			}
 
-			crtPlace = cm.matchSimulate;
+			crtSimulate = cm.matchSimulate;
 			g1 = cm.goalsA;
 			g2 = cm.goalsB;
 
@@ -1175,7 +1175,7 @@ public class FootMundial : MonoBehaviour {
 				cm.matchSimulate = false;
 			}
 
-			if (cm.matchSimulate != crtPlace) {
+			if (cm.matchSimulate != crtSimulate) {
 				crtChange = true;
 			}
 			if (g1 != cm.goalsA) {
@@ -1255,12 +1255,12 @@ public class FootMundial : MonoBehaviour {
 			return;
 		}
 
-		int LN = lines.Length;
+		int lineCount = lines.Length;
 
 
-		Debug.Log ("Linhas " + LN);
+		Debug.Log ("Linhas " + lineCount);
 
-		for (int i = 0; i < LN; i++) {
+		for (int i = 0; i < lineCount; i++) {
 			string crtLn = lines [i].Trim ();
 
 			if (crtLn.Length == 0) {
