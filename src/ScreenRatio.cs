@@ -15,19 +15,19 @@ public class ScreenRatio : MonoBehaviour {
 		// 720 e 1280 = 9/16 = 0.5625
 
 		float actualRatio = (float)Screen.width / (float)Screen.height;
-		float realHeight = actualRatio * workHeight;
+		float realWidth = actualRatio * workHeight;
 		// For example, on 1536x2048, 0.75 * 1280 / 720 = 1.33, which is clamped to 1.15.
-		float diffScroll = realHeight / workWidth;
+		float scale = realWidth / workWidth;
 
-		if (diffScroll > scaleMax) {
-			diffScroll = scaleMax;
+		if (scale > scaleMax) {
+			scale = scaleMax;
 		}
 
-		if (diffScroll < scaleMin) {
-			diffScroll = scaleMin;
+		if (scale < scaleMin) {
+			scale = scaleMin;
 		}
 
-		transform.localScale = new Vector3 (diffScroll, 1, 1);
+		transform.localScale = new Vector3 (scale, 1, 1);
 	}
 	
 	// Update is called once per frame
