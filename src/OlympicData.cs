@@ -133,23 +133,23 @@ public partial class OlympicData {
                 switch (evt.resultType) {
                     case ResultType.THREE_MEDALS:
 					        try {
-                                CountryMedals c1 = countryMedals[evt.result.firstWinnerCountry];
-						        if (c1 != null) {
-							        c1.gold += 1;
+                                CountryMedals cm = countryMedals[evt.result.firstWinnerCountry];
+						        if (cm != null) {
+							        cm.gold += 1;
 						        }
 					        } catch (System.Exception) {
                     }
 					try {
-						CountryMedals c2 = countryMedals [evt.result.secondWinnerCountry];
-						if (c2 != null) {
-							c2.silver += 1;
+						CountryMedals cm = countryMedals [evt.result.secondWinnerCountry];
+						if (cm != null) {
+							cm.silver += 1;
 						}
 					} catch (System.Exception) {
                     }
 					try {
-						CountryMedals c3 = countryMedals [evt.result.thirdWinnerCountry];
-						if (c3 != null) {
-							c3.bronze += 1;
+						CountryMedals cm = countryMedals [evt.result.thirdWinnerCountry];
+						if (cm != null) {
+							cm.bronze += 1;
 						}
 					} catch (System.Exception) {
                     }
@@ -158,16 +158,16 @@ public partial class OlympicData {
 
 		case ResultType.GOLD_SILVER:
 						try {
-							CountryMedals c4 = countryMedals [evt.result.firstWinnerCountry];
-							if (c4 != null) {
-								c4.gold += 1;
+							CountryMedals cm = countryMedals [evt.result.firstWinnerCountry];
+							if (cm != null) {
+								cm.gold += 1;
 							}
 						} catch (System.Exception) {
                     }
 						try {
-							CountryMedals c5 = countryMedals [evt.result.secondWinnerCountry];
-							if (c5 != null) {
-								c5.silver += 1;
+							CountryMedals cm = countryMedals [evt.result.secondWinnerCountry];
+							if (cm != null) {
+								cm.silver += 1;
 							}
 						} catch (System.Exception) {
                     }
@@ -176,9 +176,9 @@ public partial class OlympicData {
 				// ignored.
 				case ResultType.BRONZE:
 						try {
-							CountryMedals c6 = countryMedals [evt.result.firstWinnerCountry];
-							if (c6 != null) {
-								c6.bronze += 1;
+							CountryMedals cm = countryMedals [evt.result.firstWinnerCountry];
+							if (cm != null) {
+								cm.bronze += 1;
 							}
 						} catch (System.Exception) {
                     }
@@ -187,9 +187,9 @@ public partial class OlympicData {
 				// the first country gets nothing here.
 				case ResultType.LOSER_BRONZE:
 						try {
-							CountryMedals c7 = countryMedals [evt.result.secondWinnerCountry];
-							if (c7 != null) {
-								c7.bronze += 1;
+							CountryMedals cm = countryMedals [evt.result.secondWinnerCountry];
+							if (cm != null) {
+								cm.bronze += 1;
 							}
 						} catch (System.Exception) {
                     }
