@@ -313,7 +313,7 @@ public partial class OlympicData {
 
         try {
         if (new_data != null) {
-            // Spot checks on a few fixed events: if any of them is missing or has a resultType other than the
+            // Spot checks on a few fixed events: if any of them has a resultType other than the
             // expected one, the whole file is discarded and rebuilt. The checks are chained, each
             // running only while new_data is still non-null, so the first mismatch ends them.
             OlympicEvent test = new_data.olympicEvents [1103];
@@ -375,6 +375,7 @@ public partial class OlympicData {
 			}
 		}
         } catch (KeyNotFoundException) {
+            // A checked event missing from the file discards it too.
             new_data = null;
             Debug.Log ("RECRIANDO ARQUIVO");
         }
